@@ -17,7 +17,7 @@ public class showHealth : MonoBehaviour {
 		int hp = ((Health)gameObject.GetComponent("Health")).hp;
 		// Below 70 the mid image replaces full; below 30 dead replaces mid. Each switch happens
 		// once.
-		if(hp<70&&!mid.enabled){
+		if(hp<70&&!mid.enabled&&!dead.enabled){
 			mid.enabled=true;
 			full.enabled=false;
 		}

@@ -184,7 +184,7 @@ public class GameTests {
 		Assert.True(display.mid.enabled);
 		Assert.False(display.full.enabled || display.dead.enabled);
 		Player.Instance.GetComponent<Health>().hp = 20;
-		Run(1);
+		Run(3);
 		Assert.True(display.dead.enabled);
 		Assert.False(display.full.enabled || display.mid.enabled);
 	}
