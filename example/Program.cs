@@ -12,10 +12,15 @@ public static class Program {
 		Show();
 		for (string line; (line = Console.ReadLine()) != null; ) {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			Input.held = new HashSet<KeyCode>(words.Skip(1).Select(Enum.Parse<KeyCode>));
-			for (int i = int.Parse(words[0]); i > 0; i--) Application.Frame(0.02f);
+			Run(int.Parse(words[0]), words.Skip(1).Select(Enum.Parse<KeyCode>).ToArray());
 			Show();
 		}
+	}
+
+	/// <summary>Runs frames of 0.02 s with the given keys held.</summary>
+	public static void Run(int frames, params KeyCode[] keys) {
+		Input.held = new HashSet<KeyCode>(keys);
+		for (; frames > 0; frames--) Application.Frame(0.02f);
 	}
 
 	/// <summary>Registers the bullet prefab and the scenes, then loads the named scene with no key held.</summary>

@@ -1,14 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Program;
 
 // One class, so that the tests, which share the engine's static scene, run one at a time.
 public class GameTests {
-	static void Run(int frames, params KeyCode[] keys) {
-		Input.held = new System.Collections.Generic.HashSet<KeyCode>(keys);
-		for (; frames > 0; frames--) Application.Frame(0.02f);
-	}
-
 	static GameObject Find(string name) => Application.objects.Find(o => o.name == name);
 
 	static int Bullets() => Application.objects.Count(o => o.tag == "Bullet");
@@ -21,10 +17,10 @@ public class GameTests {
 
 	[Fact]
 	public void SpaceOnTheTitleOpensTheIntroOrTheGame() {
-		Program.Open("title");
+		Open("title");
 		Run(1, KeyCode.Space);
 		Assert.Equal("intro", Application.loadedLevelName);
-		Program.Open("title");
+		Open("title");
 		Find("title").GetComponent<PressSpaceToLoadGame>().play_intro = false;
 		Run(1, KeyCode.Space);
 		Assert.Equal("game", Application.loadedLevelName);
@@ -32,7 +28,7 @@ public class GameTests {
 
 	[Fact]
 	public void TitlePictureBlinks() {
-		Program.Open("title");
+		Open("title");
 		var image = Find("press space").GetComponent<GUITexture>();
 		Run(20);
 		Assert.True(image.enabled);
@@ -44,7 +40,7 @@ public class GameTests {
 
 	[Fact]
 	public void IntroFadesEachPictureInTurnThenLoadsTheGame() {
-		Program.Open("intro");
+		Open("intro");
 		GUITexture first = Find("picture 1").GetComponent<GUITexture>(), second = Find("picture 2").GetComponent<GUITexture>();
 		Run(25);
 		Assert.InRange(first.color.a, 0.4f, 0.6f);
@@ -60,7 +56,7 @@ public class GameTests {
 
 	[Fact]
 	public void HeldSpaceFiresAtOnceThenOnceASecond() {
-		Program.Open("game");
+		Open("game");
 		Application.objects.Remove(Find("moth man"));
 		Run(1, KeyCode.Space);
 		Assert.Equal(1, Bullets());
@@ -75,7 +71,7 @@ public class GameTests {
 
 	[Fact]
 	public void BulletPassesTheDoorAndHurtsTheMoth() {
-		Program.Open("game");
+		Open("game");
 		Player.Instance.GameRunning = false;
 		var bullet = Shoot(2);
 		Run(10);
@@ -88,7 +84,7 @@ public class GameTests {
 
 	[Fact]
 	public void WallRemovesBullets() {
-		Program.Open("game");
+		Open("game");
 		Find("wall").tag = "Trigger";
 		var bullet = Shoot(37);
 		Run(5);
@@ -97,7 +93,7 @@ public class GameTests {
 
 	[Fact]
 	public void DoorMovesWhileAMothIsInItAndReturns() {
-		Program.Open("game");
+		Open("game");
 		Player.Instance.GameRunning = false;
 		var door = Find("door").transform;
 		var moth = Find("moth man").transform;
@@ -111,7 +107,7 @@ public class GameTests {
 
 	[Fact]
 	public void BillboardTurnsAboutTheVerticalOnly() {
-		Program.Open("game");
+		Open("game");
 		Player.Instance.transform.position = new Vector3(5, 10, 0);
 		Run(1);
 		Assert.True(Vector3.Distance(new Vector3(0, 0, -1), Find("billboard").transform.forward) < 1e-4);
@@ -119,7 +115,7 @@ public class GameTests {
 
 	[Fact]
 	public void DeathDestroysAMothAndStopsTheGameOnce() {
-		Program.Open("game");
+		Open("game");
 		var moth = Find("moth man");
 		moth.GetComponent<Health>().takeDmg(10);
 		Run(1);
@@ -136,7 +132,7 @@ public class GameTests {
 
 	[Fact]
 	public void GameOverTurnsControlOffAndSpaceRestarts() {
-		Program.Open("game");
+		Open("game");
 		var player = Player.Instance;
 		player.GameRunning = false;
 		Run(1);
@@ -150,7 +146,7 @@ public class GameTests {
 
 	[Fact]
 	public void MothManActsOnlyNearARunningGame() {
-		Program.Open("game");
+		Open("game");
 		var moth = Find("moth man").transform;
 		var start = moth.position;
 		Run(1);
@@ -159,13 +155,13 @@ public class GameTests {
 		var target = Player.Instance.transform.position;
 		Assert.True(Vector3.Distance(bullet.position + bullet.forward * Vector3.Distance(bullet.position, target), target) < 1e-3);
 
-		Program.Open("game");
+		Open("game");
 		Find("moth man").transform.position = new Vector3(0, 1, 50);
 		Run(50);
 		Assert.Equal(50, Find("moth man").transform.position.z);
 		Assert.Equal(0, Bullets());
 
-		Program.Open("game");
+		Open("game");
 		Player.Instance.GameRunning = false;
 		Run(50);
 		Assert.Equal(10, Find("moth man").transform.position.z);
@@ -174,7 +170,7 @@ public class GameTests {
 
 	[Fact]
 	public void HealthDisplayFollowsHp() {
-		Program.Open("game");
+		Open("game");
 		var display = Player.Instance.GetComponent<showHealth>();
 		Run(1);
 		Assert.True(display.full.enabled);
