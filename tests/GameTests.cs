@@ -98,10 +98,10 @@ public class GameTests {
 		var door = Find("door").transform;
 		var moth = Find("moth man").transform;
 		moth.position = new Vector3(0, 1, 5);
-		Run(5);
-		Assert.True(door.position.y < -0.2f);
+		Run(70);
+		Assert.Equal(3, door.position.y);
 		moth.position = new Vector3(0, 1, 20);
-		Run(2);
+		Run(70);
 		Assert.Equal(-0.1f, door.position.y);
 	}
 
