@@ -50,8 +50,8 @@ public static class Program {
 		var splash = Obj("intro").AddComponent<SplashFadeList>();
 		splash.fadeList = new[] { Picture("picture 1"), Picture("picture 2") };
 		splash.Timer = new[] { new FadeTime(), new FadeTime() };
-		splash.Timer[0].BulletEvent(1, 1, 1);
-		splash.Timer[1].BulletEvent(1.5f, 1, 1.5f);
+		splash.Timer[0].Set(1, 1, 1);
+		splash.Timer[1].Set(1.5f, 1, 1.5f);
 		splash.NextScene = "game";
 	}
 
